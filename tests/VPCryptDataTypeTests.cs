@@ -58,8 +58,9 @@ namespace VPCryptDataType.Tests
 			var calls = new List<string>();
 			var i = new VPInt(-5);
 			var f = new VPFloat(3.25f);
-			i.SetCryptErrorHandler(m => { calls.Add(m); return true; });
-			f.SetCryptErrorHandler(m => { calls.Add(m); return true; });
+			FNCryptError record = m => { calls.Add(m); return true; };
+			i.SetCryptErrorHandler(record);
+			f.SetCryptErrorHandler(record);
 			i.SetCryptKey(0xDEADBEEFu);
 			f.SetCryptKey(0xDEADBEEFu);
 			Assert.Equal(-5, i._PlainValue);
