@@ -68,12 +68,12 @@ namespace VPCryptDataType
 			/// <summary>
 			/// float
 			/// </summary>
-			[FieldOffsetAttribute(0)]
+			[FieldOffset(0)]
 			public float _fValue;
 			/// <summary>
 			/// unsigned int
 			/// </summary>
-			[FieldOffsetAttribute(0)]
+			[FieldOffset(0)]
 			public uint _uiValue;
 		}
 
